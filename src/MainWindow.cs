@@ -588,6 +588,11 @@ namespace FtpClient
 			InitializeComponent();
 			// Hides the password as it is typed in the toolbar box.
 			txtPass.TextBox.PasswordChar = '*';
+			// Mono 6.8 sizes a toolbar text box to its text, which leaves an empty one without
+			// width; each keeps at least the size its resources give it.
+			foreach (ToolStripItem item in ToolBar.Items)
+				if (item is ToolStripTextBox)
+					((ToolStripTextBox)item).TextBox.MinimumSize = (Size)resources.GetObject(item.Name + ".Size");
 			ftpNavigation.SmallImageList = NavIcons;
 			localNavigation.SmallImageList = NavIcons;            
 			// The local list starts in the working directory.
