@@ -623,8 +623,8 @@ namespace FtpClient
 
 		/// <summary>
 		/// Enables the queue's context menu items to match the selected task; with nothing selected
-		/// all three are disabled. Items are only disabled here, so whatever was disabled on one
-		/// opening stays disabled later.
+		/// all three are disabled. Each opening enables all three first, then disables what does
+		/// not fit.
 		/// </summary>
 		private void ActionMenu_TaskQueue_Opened(object sender, EventArgs e)
 		{
@@ -636,7 +636,7 @@ namespace FtpClient
 			}
 			else
 			{
-
+				TaskQueue.PauseToolStripMenuItem.Enabled = TaskQueue.ResumeToolStripMenuItem.Enabled = TaskQueue.StopToolStripMenuItem.Enabled = true;
 				string Task = TaskQueue.SelectedItems[0].Text;
 				// Column 6 of a queue row holds its status text and is compared with the
 				// TaskStatus strings.
