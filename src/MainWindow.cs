@@ -802,8 +802,8 @@ namespace FtpClient
 				else
 					txtPort.Text = ConfigurationManager.AppSettings["DefaultPort"];
 			}
-				// A port that is not a number makes int.Parse throw; the Validating handler does
-				// not check it.
+				// A port that ValidatePort refuses is refused by the Validating handler when the
+				// field is left.
 				Connect(txtHost.Text,int.Parse( txtPort.Text) , txtUser.Text, txtPass.Text);
 		}
 
@@ -998,6 +998,12 @@ namespace FtpClient
 
 		private void txtPort_Validating(object sender, CancelEventArgs e)
 		{
+			// An empty port is allowed: btnConnect_Click fills it in.
+			if (txtPort.Text != "" && !PreferencesManager.ValidatePort(txtPort.Text))
+			{
+				MessageBox.Show(resources.GetString("MessageBox.Error.PortFormat"));
+				e.Cancel = true;
+			}
 		}
 	}
 }
