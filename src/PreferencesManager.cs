@@ -6,6 +6,7 @@ namespace FtpClient
     using FtpClient.Properties;
     using System.IO;
     using System.Collections;
+    using System.Reflection;
 
 
     public partial class PreferencesManager : Form
@@ -64,6 +65,10 @@ namespace FtpClient
             // Saved values are re-read from disk only after this, so it must come before the owner
             // reloads its images.
             ConfigurationManager.RefreshSection("appSettings");
+            // Mono's RefreshSection keeps the configuration it read first; dropping it makes the
+            // next read load the saved file.
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            system?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(system, null);
             ((MainWindow)this.Owner).LoadNavigationImages();
             this.Close();
         }
