@@ -43,7 +43,16 @@ namespace Indy.Sockets
 		{
 			client = new FtpClient(Host, Username, Password, Port);
 			client.Config.DataConnectionType = Passive ? FtpDataConnectionType.PASV : FtpDataConnectionType.PORT;
-			client.Connect();
+			try
+			{
+				client.Connect();
+			}
+			catch (Exception)
+			{
+				// A refused login leaves no connection behind.
+				client.Dispose();
+				throw;
+			}
 		}
 
 		public void Disconnect()
