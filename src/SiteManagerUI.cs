@@ -93,7 +93,8 @@ namespace FtpClient
             // Skipped on an empty grid. The bound row is only marked deleted and reaches the
             // database when the list is saved.
             if (this.SiteList.Rows.Count > 0)
-                this.SiteList.Rows.Remove(this.SiteList.CurrentRow);
+                // Deleted through the bound row: Mono's Rows.Remove leaves the data row in place.
+                ((DataRowView)this.SiteList.CurrentRow.DataBoundItem).Delete();
         }
 
         private void encryptListToolStripMenuItem_Click(object sender, EventArgs e)
