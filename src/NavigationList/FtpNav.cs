@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
@@ -59,7 +60,7 @@ namespace NavigationList
 			{
 				if (path != ".") FTPcn.ChangeDir(path);
 				CurrentDirectory = FTPcn.RetrieveCurrentDir();
-				System.Collections.Generic.List<DirectoryItem> entries = FTPcn.List();
+				List<DirectoryItem> entries = FTPcn.List();
 				BeginUpdate();
 				Items.Clear();
 				if (CurrentDirectory != "/")
