@@ -63,8 +63,7 @@ namespace FtpClient.Tests
 			File.Delete(Ui.Store);
 			Ui.Run((window, dialogs) =>
 			{
-				SiteManager manager = new SiteManager();
-				manager.Show(window);
+				SiteManager manager = OpenSiteManager(window);
 				DataGridView grid = Ui.Get<DataGridView>(manager, "SiteList");
 				Ui.Click(manager, "btnNewSite");
 				((DataTable)grid.DataSource).Rows[0].ItemArray = new object[] { DBNull.Value, 2121, "example.org", "me", "secret" };
@@ -88,6 +87,16 @@ namespace FtpClient.Tests
 				Assert.True(manager.IsDisposed);
 				Assert.Equal(new[] { "MessageBox.Confitm.SiteChanges", "MessageBox.Withdraw.SiteChanges", "MessageBox.Confitm.SiteChanges", "MessageBox.Error.PortFormat" }.Select(Ui.Text<SiteManager>), dialogs.Messages);
 			});
+		}
+
+		/// <summary>
+		/// Opens the Site Manager beside the window, so that the test goes on while it is open.
+		/// </summary>
+		private static SiteManager OpenSiteManager(MainWindow window)
+		{
+			SiteManager manager = new SiteManager();
+			manager.Show(window);
+			return manager;
 		}
 
 		private static Site[] Stored()
@@ -123,18 +132,15 @@ namespace FtpClient.Tests
 			File.Delete(Ui.Store);
 			Ui.Run((window, dialogs) =>
 			{
-				SiteManager manager = new SiteManager();
-				manager.Show(window);
+				SiteManager manager = OpenSiteManager(window);
 				Ui.Click(manager, "encryptListToolStripMenuItem");
 				Ui.Click(manager, "btnFinished");
 				Assert.False(new SQLiteUserSiteInfoManager("tblusr", Ui.Store).ConnectWithoutPass());
 				// The history was opened before the password was put on: the History menu opens it again.
 				Ui.Click(window, "historyToolStripMenuItem");
-				SiteManager refused = new SiteManager();
-				refused.Show(window);
+				SiteManager refused = OpenSiteManager(window);
 				Assert.True(refused.IsDisposed);
-				manager = new SiteManager();
-				manager.Show(window);
+				manager = OpenSiteManager(window);
 				Ui.Click(manager, "decryptToolStripMenuItem");
 				Assert.True(new SQLiteUserSiteInfoManager("tblusr", Ui.Store).ConnectWithoutPass());
 				Assert.Equal(new[] { "MessageBox.Error.PassNotMatch" }.Select(Ui.Text<PassInputDialog>).Concat(new[] { "MessageBox.Error.WrongPassword", "MessageBox.Info.Decrypt" }.Select(Ui.Text<SiteManager>)), dialogs.Messages);
@@ -152,8 +158,7 @@ namespace FtpClient.Tests
 			Func<Form, bool> passwords = Dialogs.Passwords("xml", "wrong", "xml");
 			Ui.Run((window, dialogs) =>
 			{
-				SiteManager manager = new SiteManager();
-				manager.Show(window);
+				SiteManager manager = OpenSiteManager(window);
 				Ui.Get<SaveFileDialog>(manager, "saveXMLFileDialog").FileName = file;
 				Ui.Click(manager, "exportListToolStripMenuItem");
 				string xml = File.ReadAllText(file);
