@@ -69,6 +69,8 @@ namespace SltUserManager
 		public List<Site> RetrieveAllSites_List()
 		{
 			List<Site> sites = new List<Site>();
+			// A store that did not open lists nothing; it is not opened again here.
+			if (connection.State != ConnectionState.Open) return sites;
 			foreach (DataRow row in RetrieveAllSites().Rows)
 				sites.Add(new Site((long)row[0], (long)row[1], (string)row[2], (string)row[3], (string)row[4]));
 			return sites;
@@ -112,7 +114,7 @@ namespace SltUserManager
 
 		public void Clear()
 		{
-			Command("DELETE FROM " + table).ExecuteNonQuery();
+			if (connection.State == ConnectionState.Open) Command("DELETE FROM " + table).ExecuteNonQuery();
 		}
 
 		public void Encrypt(string pass)
@@ -133,6 +135,9 @@ namespace SltUserManager
 
 		private SQLiteCommand Command(string sql, params object[] values)
 		{
+			// A store that did not open raises what its callers catch, and is not opened again.
+			if (connection.State != ConnectionState.Open)
+				throw new SQLiteException(SQLiteErrorCode.Misuse, "The store is not open.");
 			SQLiteCommand command = new SQLiteCommand(sql, connection);
 			foreach (object value in values)
 				command.Parameters.AddWithValue(null, value);

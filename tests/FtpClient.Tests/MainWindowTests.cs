@@ -47,7 +47,19 @@ namespace FtpClient.Tests
 			try
 			{
 				Ui.Run((window, dialogs) => Assert.Empty(dialogs.Messages), Dialogs.Passwords("secret"));
-				Ui.Run((window, dialogs) => Assert.Equal(new[] { Ui.Text<MainWindow>("MessageBox.Error.ConnectToDB") }, dialogs.Messages), Dialogs.Passwords("wrong"));
+				Ui.Run((window, dialogs) =>
+				{
+					Assert.Equal(new[] { Ui.Text<MainWindow>("MessageBox.Error.ConnectToDB") }, dialogs.Messages);
+					// Without its store the program goes on: it connects, History asks again and
+					// lists nothing, and Clear history changes nothing.
+					Ui.Connect(window, server.Port);
+					Assert.Equal("/", window.ftpNavigation.CurrentDirectory);
+					ToolStripMenuItem menu = Ui.Get<ToolStripMenuItem>(window, "historyToolStripMenuItem");
+					menu.PerformClick();
+					Assert.Equal(2, dialogs.Messages.Count);
+					Ui.Click(window, "clearHistoryToolStripMenuItem");
+					Assert.Equal(2, menu.DropDownItems.Count);
+				}, Dialogs.Passwords("wrong", "wrong"));
 			}
 			finally
 			{
