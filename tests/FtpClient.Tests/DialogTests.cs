@@ -101,17 +101,14 @@ namespace FtpClient.Tests
 
 		private static Site[] Stored()
 		{
-			SQLiteUserSiteInfoManager store = new SQLiteUserSiteInfoManager("tblusr", Ui.Store);
-			store.ConnectWithoutPass();
-			return store.RetrieveAllSites_List().ToArray();
+			return Ui.OpenStore("tblusr").RetrieveAllSites_List().ToArray();
 		}
 
 		[Fact]
 		public void SiteManager_ConnectsToTheSelectedSite()
 		{
 			File.Delete(Ui.Store);
-			SQLiteUserSiteInfoManager store = new SQLiteUserSiteInfoManager("tblusr", Ui.Store);
-			store.ConnectWithoutPass();
+			SQLiteUserSiteInfoManager store = Ui.OpenStore("tblusr");
 			store.AddNewSite(new Site(server.Port, "127.0.0.1", "user", "pass"));
 			Ui.Run((window, dialogs) =>
 			{
@@ -151,8 +148,7 @@ namespace FtpClient.Tests
 		public void ExportAndImport_CarryTheSitesWithTheirPasswordsEncryptedInAnXmlFile()
 		{
 			File.Delete(Ui.Store);
-			SQLiteUserSiteInfoManager store = new SQLiteUserSiteInfoManager("tblusr", Ui.Store);
-			store.ConnectWithoutPass();
+			SQLiteUserSiteInfoManager store = Ui.OpenStore("tblusr");
 			store.AddNewSite(new Site(2121, "example.org", "me", "secret"));
 			string file = Path.Combine(Ui.NewFolder(), "sites.xml");
 			Func<Form, bool> passwords = Dialogs.Passwords("xml", "wrong", "xml");

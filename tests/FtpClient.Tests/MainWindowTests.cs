@@ -40,8 +40,7 @@ namespace FtpClient.Tests
 		public void Start_AsksForTheStorePasswordAndReportsAWrongOne()
 		{
 			File.Delete(Ui.Store);
-			SQLiteUserSiteInfoManager store = new SQLiteUserSiteInfoManager("tblusr", Ui.Store);
-			store.ConnectWithoutPass();
+			SQLiteUserSiteInfoManager store = Ui.OpenStore("tblusr");
 			store.Encrypt("secret");
 			store.connection.Close();
 			try
@@ -77,8 +76,7 @@ namespace FtpClient.Tests
 				Assert.True(window.ftpNavigation.FTPcn.Connected());
 				Assert.Equal("/", window.ftpNavigation.CurrentDirectory);
 				Assert.Equal("10", Ui.Row(window.ftpNavigation, "root.txt").SubItems[1].Text);
-				SQLiteUserSiteInfoManager history = new SQLiteUserSiteInfoManager("tblhistory", Ui.Store);
-				history.ConnectWithoutPass();
+				SQLiteUserSiteInfoManager history = Ui.OpenStore("tblhistory");
 				Site last = history.RetrieveAllSites_List().Last();
 				Assert.Equal(new object[] { (long)server.Port, "127.0.0.1", "user", "pass" }, new object[] { last.Port, last.Url, last.User, last.Pass });
 				Assert.Empty(dialogs.Messages);
@@ -141,7 +139,8 @@ namespace FtpClient.Tests
 				Assert.Equal(new[] { Ui.Text<MainWindow>("MessageBox.Error.AlreadyDisconnected") }, dialogs.Messages);
 			});
 		}
-			[Fact]
+
+		[Fact]
 		public void LocalList_OpensAFolderAndGoesBackUp()
 		{
 			string folder = Ui.NewFolder();
@@ -269,7 +268,8 @@ namespace FtpClient.Tests
 				Assert.NotNull(Ui.Row(window.ftpNavigation, "kept.txt"));
 			});
 		}
-			[Fact]
+
+		[Fact]
 		public void QueueMenu_PausesResumesAndStopsADownload()
 		{
 			byte[] data = File.ReadAllBytes(server.File("slow.bin", 300000));
@@ -386,8 +386,7 @@ namespace FtpClient.Tests
 			File.Delete(Ui.Store);
 			Ui.Run((window, dialogs) =>
 			{
-				SQLiteUserSiteInfoManager history = new SQLiteUserSiteInfoManager("tblhistory", Ui.Store);
-				history.ConnectWithoutPass();
+				SQLiteUserSiteInfoManager history = Ui.OpenStore("tblhistory");
 				for (int i = 0; i < 10; i++)
 					history.AddNewSite(new Site(21, "old" + i, "u", "p"));
 				Ui.Connect(window, server.Port);

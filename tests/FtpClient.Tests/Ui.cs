@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using SltUserManager;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -147,6 +148,16 @@ namespace FtpClient.Tests
 					window.Dispose();
 				}
 			}
+		}
+
+		/// <summary>
+		/// One table of the program's store, opened without a password.
+		/// </summary>
+		public static SQLiteUserSiteInfoManager OpenStore(string table)
+		{
+			SQLiteUserSiteInfoManager store = new SQLiteUserSiteInfoManager(table, Store);
+			store.ConnectWithoutPass();
+			return store;
 		}
 
 		public static void WaitFor(Func<bool> done, int seconds = 20)
