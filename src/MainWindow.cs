@@ -753,13 +753,14 @@ namespace FtpClient
 				try
 				{
 					// Abort raises ThreadAbortException in the queue thread; the finally block
-					// still runs, so a fresh queue thread picks up the remaining tasks before the
-					// old one unwinds.
+					// still runs, so a fresh queue thread waits for the old one to unwind, then
+					// picks up the remaining tasks.
 					Thread.CurrentThread.Abort();
 				}
 				finally
 				{
-					QueueThread = new Thread(new ThreadStart(QExecuter.ExecuteQueue));
+					Thread aborted = Thread.CurrentThread;
+					QueueThread = new Thread(delegate() { aborted.Join(); QExecuter.ExecuteQueue(); });
 					QueueThread.IsBackground = true;
 					QueueThread.Start();
 				}
@@ -802,8 +803,9 @@ namespace FtpClient
 				else
 					txtPort.Text = ConfigurationManager.AppSettings["DefaultPort"];
 			}
-				// A port that ValidatePort refuses is refused by the Validating handler when the
-				// field is left.
+				// A port that ValidatePort refuses is refused by the Validating handler, which a
+				// toolbar click does not raise by itself.
+				if (!ValidateChildren()) return;
 				Connect(txtHost.Text,int.Parse( txtPort.Text) , txtUser.Text, txtPass.Text);
 		}
 
@@ -865,7 +867,8 @@ namespace FtpClient
 		/// <param name="pass"></param>
 		public void Connect(string host, int port, string user, string pass)
 		{
-			if (ftpNavigation.FTPcn.Connected())
+			// A connect still waiting in the queue counts as a connection.
+			if (ftpNavigation.FTPcn.Connected() || TaskQueue.Items.Count > 0 && TaskQueue.FindItemWithText(Tasks.Connect, false, 0, false) != null)
 			{
 				MessageBox.Show(resources.GetString("MessageBox.Error.AlreadyConnected"));
 				return;
@@ -978,6 +981,7 @@ namespace FtpClient
 					MessageBox.Show(resources.GetString("MessageBox.Error.ConnectToDB"));
 				}
 				p.Close();
+				p.Dispose();
 			}
 		}
 		#endregion

@@ -33,11 +33,13 @@ namespace FtpClient
                 {
                     MessageBox.Show(this.resources.GetString("MessageBox.Error.WrongPassword"));
                     f.Close();
+                    f.Dispose();
                     this.Close();
                     return;
                 }
                 this.pass = f.Pass;
                 f.Close();
+                f.Dispose();
             }
             //データソースを指定
             this.SiteList.DataSource = this.squl.RetrieveAllSites();            

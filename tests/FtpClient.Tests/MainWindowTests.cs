@@ -91,11 +91,13 @@ namespace FtpClient.Tests
 				Ui.Click(window, "btnConnect");
 				Ui.Connect(window, server.Port, "wrong");
 				Assert.False(window.ftpNavigation.FTPcn.Connected());
+				Ui.Get<ToolStripTextBox>(window, "txtPass").Text = "pass";
+				Ui.Click(window, "btnConnect");
 				Ui.Connect(window, server.Port);
 				Ui.Connect(window, server.Port);
 				Assert.Equal(Ui.Text<MainWindow>("MessageBox.Error.NoHost"), dialogs.Messages[0]);
 				Assert.StartsWith(Ui.Text<MainWindow>("MessageBox.Error.Connect"), dialogs.Messages[1]);
-				Assert.Equal(Ui.Text<MainWindow>("MessageBox.Error.AlreadyConnected"), dialogs.Messages[2]);
+				Assert.Equal(Enumerable.Repeat(Ui.Text<MainWindow>("MessageBox.Error.AlreadyConnected"), 2), dialogs.Messages.Skip(2));
 			});
 		}
 
@@ -119,7 +121,10 @@ namespace FtpClient.Tests
 				ToolStripTextBox port = Ui.Get<ToolStripTextBox>(window, "txtPort");
 				port.Text = "70000";
 				Assert.False(window.ValidateChildren());
-				Assert.Equal(new[] { Ui.Text<MainWindow>("MessageBox.Error.PortFormat") }, dialogs.Messages);
+				port.Text = "abc";
+				Ui.Click(window, "btnConnect");
+				Assert.Empty(window.TaskQueue.Items);
+				Assert.Equal(Enumerable.Repeat(Ui.Text<MainWindow>("MessageBox.Error.PortFormat"), 2), dialogs.Messages);
 				port.Text = "";
 				Assert.True(window.ValidateChildren());
 			});
