@@ -50,7 +50,7 @@ namespace FtpClient
 		private ToolStripMenuItem historyToolStripMenuItem;
 		private ToolStripMenuItem clearHistoryToolStripMenuItem;
 		private ToolStripSeparator historyToolStripSeparator;
-		private ToolStripMenuItemWithSite[] dynamicHisorySites;
+		private ToolStripMenuItemWithSite[] dynamicHistorySites;
 		private ToolStripMenuItem languageToolStripMenuItem;
 		private ToolStripMenuItem arabicToolStripMenuItem;
 		private ToolStripMenuItem englishToolStripMenuItem;
@@ -530,22 +530,22 @@ namespace FtpClient
 			// The history database is reopened if its connection was closed, before it is read.
 			if (squl.connection.State != System.Data.ConnectionState.Open) ConnectToDB();
 			System.Collections.Generic.List<Site> tsites = squl.RetrieveAllSites_List();
-			dynamicHisorySites = new ToolStripMenuItemWithSite[tsites.Count];
+			dynamicHistorySites = new ToolStripMenuItemWithSite[tsites.Count];
 
 			for (int i = 0; i < tsites.Count;i++ )
 			{
 				Site s = tsites[i];
-				dynamicHisorySites[i] = new ToolStripMenuItemWithSite(s.User + '@' + s.Url + ':' + s.Port.ToString());
-				dynamicHisorySites[i].MenuSite = s; 
+				dynamicHistorySites[i] = new ToolStripMenuItemWithSite(s.User + '@' + s.Url + ':' + s.Port.ToString());
+				dynamicHistorySites[i].MenuSite = s; 
 				// Each item's handler connects with the credentials kept on that item.
-				dynamicHisorySites[i].Click += new EventHandler(this.HistoryDynamicMenuItem_Click);
+				dynamicHistorySites[i].Click += new EventHandler(this.HistoryDynamicMenuItem_Click);
 			}
 
 			//Add to drop down.
 			historyToolStripMenuItem.DropDownItems.Clear();
 			historyToolStripMenuItem.DropDownItems.Add(clearHistoryToolStripMenuItem);
 			historyToolStripMenuItem.DropDownItems.Add(historyToolStripSeparator);
-			historyToolStripMenuItem.DropDownItems.AddRange(dynamicHisorySites);
+			historyToolStripMenuItem.DropDownItems.AddRange(dynamicHistorySites);
 		}
 
 		private void HistoryDynamicMenuItem_Click(object sender, EventArgs e)
@@ -601,7 +601,7 @@ namespace FtpClient
             uith = new UIThreadInvoker(this);            
             //attch ftp events                
 			ftpNavigation.OnTaskStarted += new TWorkBeginEvent(ftpNavigation_OnTaskStarted);
-			ftpNavigation.OnTaskProgess += new TWorkEvent(ftpNavigation_OnTaskProgess);
+			ftpNavigation.OnTaskProgress += new TWorkEvent(ftpNavigation_OnTaskProgress);
             ftpNavigation.OnReceiveData += new TIdInterceptStreamEvent(ftpNavigation_OnReceiveData);
 			// Sent and received data share one handler, so column 5 shows the speed for uploads as
 			// well as downloads.
@@ -742,7 +742,7 @@ namespace FtpClient
 			prevtime = DateTime.Now;
 		}
 
-		private void ftpNavigation_OnTaskProgess(object ASender, TWorkMode AWorkMode, long AWorkCount)
+		private void ftpNavigation_OnTaskProgress(object ASender, TWorkMode AWorkMode, long AWorkCount)
 		{
 			// Pause and Stop only raise this flag; the transfer itself ends here on the queue
 			// thread, the next time progress is reported. The flag is cleared before the abort so

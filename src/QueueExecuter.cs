@@ -76,7 +76,7 @@ namespace FtpClient
 		
 		private void Download(int i, bool resume)
 		{
-			ftpForm.ftpNavigation.Downlaod(uthi.GetQueueTaskText(i, 1), uthi.GetQueueTaskText(i, 2),resume);
+			ftpForm.ftpNavigation.Download(uthi.GetQueueTaskText(i, 1), uthi.GetQueueTaskText(i, 2),resume);
 			uthi.LocalChangeDirectory(""); //Refresh local files
 		}
 		

@@ -28,7 +28,7 @@ namespace NavigationList
 		}
 
 		public event TWorkBeginEvent OnTaskStarted { add { FTPcn.OnWorkBegin += value; } remove { FTPcn.OnWorkBegin -= value; } }
-		public event TWorkEvent OnTaskProgess { add { FTPcn.OnWork += value; } remove { FTPcn.OnWork -= value; } }
+		public event TWorkEvent OnTaskProgress { add { FTPcn.OnWork += value; } remove { FTPcn.OnWork -= value; } }
 		public event TWorkEndEvent OnTaskEnd { add { FTPcn.OnWorkEnd += value; } remove { FTPcn.OnWorkEnd -= value; } }
 		public event TIdInterceptStreamEvent OnReceiveData { add { FTPcn.Intercept.OnReceive += value; } remove { FTPcn.Intercept.OnReceive -= value; } }
 		public event TIdInterceptStreamEvent OnSendData { add { FTPcn.Intercept.OnSend += value; } remove { FTPcn.Intercept.OnSend -= value; } }
@@ -71,7 +71,7 @@ namespace NavigationList
 			});
 		}
 
-		public void Downlaod(string remote, string local, bool resume)
+		public void Download(string remote, string local, bool resume)
 		{
 			Run("MessageBox.Error.Download", delegate { FTPcn.Get(remote, local, resume); });
 		}
