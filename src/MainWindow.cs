@@ -54,7 +54,7 @@ namespace FtpClient
 		private ToolStripMenuItem languageToolStripMenuItem;
 		private ToolStripMenuItem arabicToolStripMenuItem;
 		private ToolStripMenuItem englishToolStripMenuItem;
-		private UIThreadInvoker uith;
+		private UIThreadInvoker uiThreadInvoker;
 		//for the speedOMeter
 		public DateTime prevtime = DateTime.MinValue;
 		//cancel task
@@ -64,7 +64,7 @@ namespace FtpClient
 		//task executer
 		public QueueExecuter QExecuter;
 		//Sqlite manager
-		private SQLiteUserSiteInfoManager squl;
+		private SQLiteUserSiteInfoManager siteInfoManager;
 		//thread used to execute the queue
 		public System.Threading.Thread QueueThread;
 		#region thread==>main
@@ -528,8 +528,8 @@ namespace FtpClient
 		private void BuildMenuOnDemand(System.Object sender, System.EventArgs e)
 		{
 			// The history database is reopened if its connection was closed, before it is read.
-			if (squl.connection.State != System.Data.ConnectionState.Open) ConnectToDB();
-			System.Collections.Generic.List<Site> tsites = squl.RetrieveAllSites_List();
+			if (siteInfoManager.connection.State != System.Data.ConnectionState.Open) ConnectToDB();
+			System.Collections.Generic.List<Site> tsites = siteInfoManager.RetrieveAllSites_List();
 			dynamicHistorySites = new ToolStripMenuItemWithSite[tsites.Count];
 
 			for (int i = 0; i < tsites.Count;i++ )
@@ -557,7 +557,7 @@ namespace FtpClient
 
 		private void clearHistoryToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			squl.Clear();
+			siteInfoManager.Clear();
 		}
 
 		/// <summary>
@@ -568,7 +568,7 @@ namespace FtpClient
 		{
 			try
 			{
-				squl.AddNewSite(csite);
+				siteInfoManager.AddNewSite(csite);
 			}
 			catch (System.Data.SQLite.SQLiteException)
 			{
@@ -577,9 +577,9 @@ namespace FtpClient
 				return;
 			}
 			//if history exceeds maximum count... delete the oldest site.
-			if (squl.GetSiteCount() > int.Parse(ConfigurationManager.AppSettings["MaxHistoryCapacity"]))
+			if (siteInfoManager.GetSiteCount() > int.Parse(ConfigurationManager.AppSettings["MaxHistoryCapacity"]))
 			{
-				squl.DeleteSite(new Site((long)squl.GetOldestSite(), 0, "", "", ""));
+				siteInfoManager.DeleteSite(new Site((long)siteInfoManager.GetOldestSite(), 0, "", "", ""));
 			}
 		}
 		#endregion
@@ -598,7 +598,7 @@ namespace FtpClient
 			// The local list starts in the working directory.
 			localNavigation.ReConstructList(".");
 			QExecuter = new QueueExecuter(this);
-            uith = new UIThreadInvoker(this);            
+            uiThreadInvoker = new UIThreadInvoker(this);            
             //attch ftp events                
 			ftpNavigation.OnTaskStarted += new TWorkBeginEvent(ftpNavigation_OnTaskStarted);
 			ftpNavigation.OnTaskProgress += new TWorkEvent(ftpNavigation_OnTaskProgress);
@@ -667,14 +667,14 @@ namespace FtpClient
 			// Reads the "NN.NN%" text already shown in column 4 of the current task and turns it
 			// into a fraction, so a resumed download starts from its earlier share; for example
 			// "37.50%" gives 0.375. A task with no percent text yet would make double.Parse throw.
-			Resumed = double.Parse(uith.GetQueueTaskText(QExecuter.CurrentTask, 4).Split('%')[0]) / 100;
+			Resumed = double.Parse(uiThreadInvoker.GetQueueTaskText(QExecuter.CurrentTask, 4).Split('%')[0]) / 100;
 		}
 
 		private void ResumeToolStripMenuItem_TaskQueue_Click(object sender, EventArgs e)
 		{
 			// Only changes the status text; the queue executer reads this column to carry on with
 			// the task.
-			uith.SetQueueTaskText(TaskQueue.SelectedIndices[0], 6, TaskStatus.Resumed);
+			uiThreadInvoker.SetQueueTaskText(TaskQueue.SelectedIndices[0], 6, TaskStatus.Resumed);
 		}
 
 		private void PauseToolStripMenuItem_TaskQueue_Click(object sender, EventArgs e)
@@ -732,12 +732,12 @@ namespace FtpClient
 		{
 			// The first buffer after a task ends has no earlier time to measure against, so only
 			// the timestamp is stored for it.
-			if (prevtime > DateTime.MinValue && uith.GetNumberOfTasksInQueue() > 0)
+			if (prevtime > DateTime.MinValue && uiThreadInvoker.GetNumberOfTasksInQueue() > 0)
 			{
 				// Speed in KB/s from one buffer and the time since the previous one: 8192 bytes
 				// after 500 ms gives 8192 / 500 * 1000 / 1024 = 16.00.
 				double Speed = ABuffer.Length / (DateTime.Now.Subtract(prevtime).TotalMilliseconds) * 1000 / 1024;
-				uith.SetQueueTaskText(QExecuter.CurrentTask, 5, string.Format("{0:0.00}", Speed));
+				uiThreadInvoker.SetQueueTaskText(QExecuter.CurrentTask, 5, string.Format("{0:0.00}", Speed));
 			}
 			prevtime = DateTime.Now;
 		}
@@ -766,19 +766,19 @@ namespace FtpClient
 				}
 			}
 			
-			else if (uith.GetNumberOfTasksInQueue() > 0)
+			else if (uiThreadInvoker.GetNumberOfTasksInQueue() > 0)
 			{
 				
 				// Column 3 holds the full size of the file in bytes; a size of zero is skipped so
 				// the division never runs on it.
-				long Maxsize = long.Parse(uith.GetQueueTaskText(QExecuter.CurrentTask, 3));
+				long Maxsize = long.Parse(uiThreadInvoker.GetQueueTaskText(QExecuter.CurrentTask, 3));
 				if (Maxsize > 0)
 				{
 					// AWorkCount only counts bytes moved in this session, so the fraction carried
 					// over from before the pause is added on top; with 200 of 1000 bytes sent
 					// after resuming from 0.375 the column shows 57.50%.
 					double progress= ((double)AWorkCount / (double)Maxsize) + Resumed;
-					uith.SetQueueTaskText(QExecuter.CurrentTask,4,string.Format("{0:0.00%}", progress));
+					uiThreadInvoker.SetQueueTaskText(QExecuter.CurrentTask,4,string.Format("{0:0.00%}", progress));
 					// Rereads the limits on every progress step, so changes made in preferences
 					// take effect during a running transfer.
 					AdjustSpeedLimit();
@@ -971,12 +971,12 @@ namespace FtpClient
 			// The history database is info.db next to the executable, table tblhistory. When it
 			// will not open without a password, the user is asked for one once, and a second
 			// failure only shows a message.
-			squl = new SQLiteUserSiteInfoManager("tblhistory", Application.StartupPath+"\\info.db");
-			if (squl.ConnectWithoutPass() == false)
+			siteInfoManager = new SQLiteUserSiteInfoManager("tblhistory", Application.StartupPath+"\\info.db");
+			if (siteInfoManager.ConnectWithoutPass() == false)
 			{
 				PassRequiredDialog p = new PassRequiredDialog();
 				p.ShowDialog();
-				if (squl.ConnectWithPass(p.Pass) == false)
+				if (siteInfoManager.ConnectWithPass(p.Pass) == false)
 				{
 					MessageBox.Show(resources.GetString("MessageBox.Error.ConnectToDB"));
 				}

@@ -12,14 +12,14 @@ namespace FtpClient
 	public class QueueExecuter
 	{
 		public MainWindow ftpForm;
-		private UIThreadInvoker uthi;
+		private UIThreadInvoker uiThreadInvoker;
 		
 		public int CurrentTask;
 
-		public QueueExecuter(MainWindow ftpfrom)
+		public QueueExecuter(MainWindow frm)
 		{
-			ftpForm = ftpfrom;
-			uthi = new UIThreadInvoker(ftpForm);
+			ftpForm = frm;
+			uiThreadInvoker = new UIThreadInvoker(ftpForm);
 		}
 		
 		public void ExecuteQueue()
@@ -36,31 +36,31 @@ namespace FtpClient
 
 				// A finished row is removed, so the next task slides into currRow; only paused
 				// rows advance the index.
-				while( uthi.GetNumberOfTasksInQueue() > currRow)
+				while( uiThreadInvoker.GetNumberOfTasksInQueue() > currRow)
 				{
 				    resume = false;
-				    string status = uthi.GetQueueTaskText(currRow, 6);
+				    string status = uiThreadInvoker.GetQueueTaskText(currRow, 6);
 					// Paused rows are left in place and skipped until the next pass restarts at
 					// row zero.
 					if(status == TaskStatus.Paused) { currRow++; }
 					else
 					{
 						if(status == TaskStatus.Resumed) { resume = true;}
-						string task = uthi.GetQueueTaskText(currRow, 0);
-						uthi.SetQueueTaskText(currRow, 6, TaskStatus.Active);
+						string task = uiThreadInvoker.GetQueueTaskText(currRow, 0);
+						uiThreadInvoker.SetQueueTaskText(currRow, 6, TaskStatus.Active);
 						// Holds the row index of the running task, which shifts when rows above it
 						// are removed.
 						CurrentTask = currRow;
 						
 						if(task == Tasks.Download) {Download(currRow, resume); }
 						else if(task == Tasks.Upload) {Upload(currRow);}
-						else if(task == Tasks.ChDir) { uthi.FtpChangeDirectory(currRow, 2);} 
+						else if(task == Tasks.ChDir) { uiThreadInvoker.FtpChangeDirectory(currRow, 2);} 
 						else if(task == Tasks.Rename) Rename(currRow);			
 						else if(task == Tasks.Delete) Delete(currRow);			
 						else if(task == Tasks.Connect) Connect();
 						
 						// Runs after every task kind, whatever its result.
-						uthi.RemoveQueueTask(currRow);
+						uiThreadInvoker.RemoveQueueTask(currRow);
 					}
 				}
 				currRow = 0;
@@ -69,40 +69,40 @@ namespace FtpClient
 		
 		private void Upload(int i)
 		{
-			ftpForm.ftpNavigation.Upload(uthi.GetQueueTaskText(i, 1), uthi.GetQueueTaskText(i, 2), false);
+			ftpForm.ftpNavigation.Upload(uiThreadInvoker.GetQueueTaskText(i, 1), uiThreadInvoker.GetQueueTaskText(i, 2), false);
 			// Lists the current ftp directory again so the upload shows.
-			uthi.FtpChangeDirectory("."); //Refresh ftp files
+			uiThreadInvoker.FtpChangeDirectory("."); //Refresh ftp files
 		}
 		
 		private void Download(int i, bool resume)
 		{
-			ftpForm.ftpNavigation.Download(uthi.GetQueueTaskText(i, 1), uthi.GetQueueTaskText(i, 2),resume);
-			uthi.LocalChangeDirectory(""); //Refresh local files
+			ftpForm.ftpNavigation.Download(uiThreadInvoker.GetQueueTaskText(i, 1), uiThreadInvoker.GetQueueTaskText(i, 2),resume);
+			uiThreadInvoker.LocalChangeDirectory(""); //Refresh local files
 		}
 		
 		private void Rename(int i)
 		{
 			// Only the file names are passed on, so the rename runs in the current ftp directory.
-			string origin = Path.GetFileName(uthi.GetQueueTaskText(i, 1));
-			string destination = Path.GetFileName(uthi.GetQueueTaskText(i, 2));
+			string origin = Path.GetFileName(uiThreadInvoker.GetQueueTaskText(i, 1));
+			string destination = Path.GetFileName(uiThreadInvoker.GetQueueTaskText(i, 2));
 			
 			if(!ftpForm.ftpNavigation.Rename(origin, destination))
-			    uthi.FtpChangeDirectory("."); //Refresh ftp files
+			    uiThreadInvoker.FtpChangeDirectory("."); //Refresh ftp files
 		}
 		
 		private void Delete(int i)
 		{
-			string name = Path.GetFileName(uthi.GetQueueTaskText(i, 1));
+			string name = Path.GetFileName(uiThreadInvoker.GetQueueTaskText(i, 1));
 			
 			if(!ftpForm.ftpNavigation.DeleteFile(name))
-			    uthi.FtpChangeDirectory("."); //Refresh ftp files
+			    uiThreadInvoker.FtpChangeDirectory("."); //Refresh ftp files
 		}
 		
 		private void Connect()
 		{
 			if(!ftpForm.ftpNavigation.Connect())
 			{
-				uthi.ClearTaskQueue();
+				uiThreadInvoker.ClearTaskQueue();
 				// A failed connect empties the queue and aborts this thread, ending the loop.
 				Thread.CurrentThread.Abort();
 			}		

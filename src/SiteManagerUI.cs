@@ -16,20 +16,20 @@ namespace FtpClient
             InitializeComponent();
         }
 
-        SltUserManager.SQLiteUserSiteInfoManager squl;
+        SltUserManager.SQLiteUserSiteInfoManager siteInfoManager;
 
         private void SiteManager_Load(object sender, EventArgs e)
         {
-            this.squl = new SltUserManager.SQLiteUserSiteInfoManager("tblusr",Application.StartupPath + "\\info.db");
+            this.siteInfoManager = new SltUserManager.SQLiteUserSiteInfoManager("tblusr",Application.StartupPath + "\\info.db");
             
             // Without a password the store opens directly; otherwise one attempt is allowed, and a
             // wrong password closes the manager.
-            if (!this.squl.ConnectWithoutPass())
+            if (!this.siteInfoManager.ConnectWithoutPass())
             {
                 PassRequiredDialog f = new PassRequiredDialog();
                 f.ShowDialog();
                 
-                if (!this.squl.ConnectWithPass(f.Pass))
+                if (!this.siteInfoManager.ConnectWithPass(f.Pass))
                 {
                     MessageBox.Show(this.resources.GetString("MessageBox.Error.WrongPassword"));
                     f.Close();
@@ -42,7 +42,7 @@ namespace FtpClient
                 f.Dispose();
             }
             //データソースを指定
-            this.SiteList.DataSource = this.squl.RetrieveAllSites();            
+            this.SiteList.DataSource = this.siteInfoManager.RetrieveAllSites();            
             this.SiteList.Refresh();
             // Column 0 stays hidden; other handlers rely on fixed positions: 1 port, 2 host, 3
             // user, 4 password.
@@ -73,7 +73,7 @@ namespace FtpClient
                     this.resources.GetString("MessageBox.Confitm.Title"),
                      MessageBoxButtons.YesNo) == DialogResult.No) return;
 
-            this.squl.Update((DataTable)this.SiteList.DataSource);
+            this.siteInfoManager.Update((DataTable)this.SiteList.DataSource);
         }
 
         private void btnWithdrawChanges_Click(object sender, EventArgs e)
@@ -85,7 +85,7 @@ namespace FtpClient
 
             // Reloading drops every unsaved add, edit and delete; column 0 must be hidden again
             // for the new data source.
-            this.SiteList.DataSource = this.squl.RetrieveAllSites();
+            this.SiteList.DataSource = this.siteInfoManager.RetrieveAllSites();
             this.SiteList.Refresh();
             this.SiteList.Columns[0].Visible = false;
         }
@@ -104,7 +104,7 @@ namespace FtpClient
             PassInputDialog f = new PassInputDialog();
 
             f.ShowDialog();
-            this.squl.Encrypt(f.Pass);
+            this.siteInfoManager.Encrypt(f.Pass);
             pass = f.Pass;
             f.Close();
         }
@@ -112,7 +112,7 @@ namespace FtpClient
         private void decryptToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            this.squl.Decrypt();
+            this.siteInfoManager.Decrypt();
             MessageBox.Show(this.resources.GetString("MessageBox.Info.Decrypt"));
           
 
