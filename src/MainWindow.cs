@@ -777,7 +777,7 @@ namespace FtpClient
 					// AWorkCount only counts bytes moved in this session, so the fraction carried
 					// over from before the pause is added on top; with 200 of 1000 bytes sent
 					// after resuming from 0.375 the column shows 57.50%.
-					double progress= ((double)AWorkCount / (double)Maxsize) + Resumed;
+					double progress= (double)AWorkCount / Maxsize + Resumed;
 					uiThreadInvoker.SetQueueTaskText(QExecuter.CurrentTask,4,string.Format("{0:0.00%}", progress));
 					// Rereads the limits on every progress step, so changes made in preferences
 					// take effect during a running transfer.
@@ -894,7 +894,7 @@ namespace FtpClient
 			QueueThread.Start();
 			// The site is stored in history as soon as the connect is queued, before it is known
 			// whether the login works.
-			AddToHistory(new Site((long)port, host, user, pass));
+			AddToHistory(new Site(port, host, user, pass));
 
 		}
 
